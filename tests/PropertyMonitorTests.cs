@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using RubberMonitor.Common.PropertyUI;
 using RubberMonitor.Common.SystemClass;
 using Xunit;
