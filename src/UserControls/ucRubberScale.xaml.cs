@@ -27,10 +27,10 @@ namespace RubberMonitor.UserControls
         private static BitmapImage ArrowOnImageSource = new BitmapImage(new Uri(@"../Images/arrow4g.png", UriKind.Relative));
         private static BitmapImage ArrowOffImageSource = new BitmapImage(new Uri(@"../Images/arrow4w.png", UriKind.Relative));
 
-        public static readonly DependencyProperty xWeighingValue = DependencyProperty.Register("WeighingValue",
+        public static readonly DependencyProperty WeighingValueProperty = DependencyProperty.Register("WeighingValue",
             typeof(string), typeof(ucRubberScale));
 
-        public static readonly DependencyProperty xRubberBarcode = DependencyProperty.Register("RubberBarcode",
+        public static readonly DependencyProperty RubberBarcodeProperty = DependencyProperty.Register("RubberBarcode",
              typeof(string), typeof(ucRubberScale));
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace RubberMonitor.UserControls
         /// the new value to the ScalePS setter, the only place the images are swapped. The setter
         /// writes Grade1, not this property, so forwarding does not re-enter the callback.
         /// </summary>
-        public static readonly DependencyProperty xScalePS = DependencyProperty.Register("ScalePS",
+        public static readonly DependencyProperty ScalePSProperty = DependencyProperty.Register("ScalePS",
             typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
             {
                 ucRubberScale m = (ucRubberScale)p; m.ScalePS = (bool)args.NewValue;
@@ -57,7 +57,7 @@ namespace RubberMonitor.UserControls
         /// <summary>
         /// Same forwarding pattern as ScalePS; the setter stores into Grade2.
         /// </summary>
-        public static readonly DependencyProperty xConveyorPS = DependencyProperty.Register("ConveyorPS",
+        public static readonly DependencyProperty ConveyorPSProperty = DependencyProperty.Register("ConveyorPS",
             typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
             {
                 ucRubberScale m = (ucRubberScale)p; m.ConveyorPS = (bool)args.NewValue;
@@ -70,7 +70,7 @@ namespace RubberMonitor.UserControls
         /// Same forwarding pattern; without the callback, bound changes would never reach the arrow
         /// images.
         /// </summary>
-        public static readonly DependencyProperty xGumArrowToRubber = DependencyProperty.Register("GumArrowToRubber",
+        public static readonly DependencyProperty GumArrowToRubberProperty = DependencyProperty.Register("GumArrowToRubber",
            typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
            {
                ucRubberScale m = (ucRubberScale)p; m.GumArrowToRubber = (bool)args.NewValue;
@@ -79,7 +79,7 @@ namespace RubberMonitor.UserControls
         public static readonly DependencyProperty GradePropertyGumToConveyor =
              DependencyProperty.RegisterAttached("GradeGumGumToConveyor", typeof(bool), typeof(ucRubberScale),
               new UIPropertyMetadata(false));
-        public static readonly DependencyProperty xGumArrowToConveyor = DependencyProperty.Register("GumArrowToConveyor",
+        public static readonly DependencyProperty GumArrowToConveyorProperty = DependencyProperty.Register("GumArrowToConveyor",
           typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
           {
               ucRubberScale m = (ucRubberScale)p;
@@ -90,7 +90,7 @@ namespace RubberMonitor.UserControls
              DependencyProperty.RegisterAttached("GradeGumToMixer", typeof(bool), typeof(ucRubberScale),
               new UIPropertyMetadata(false));
 
-        public static readonly DependencyProperty xGumArrowToMixer = DependencyProperty.Register("GumArrowToMixer",
+        public static readonly DependencyProperty GumArrowToMixerProperty = DependencyProperty.Register("GumArrowToMixer",
           typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
           {
               ucRubberScale m = (ucRubberScale)p;
@@ -100,7 +100,7 @@ namespace RubberMonitor.UserControls
         /// <summary>
         /// No metadata is given, so the default is 0; the step-number text block shows it.
         /// </summary>
-        public static readonly DependencyProperty xRubberSection = DependencyProperty.Register("RubberSection",
+        public static readonly DependencyProperty RubberSectionProperty = DependencyProperty.Register("RubberSection",
             typeof(int), typeof(ucRubberScale));
 
         public ucRubberScale()
@@ -116,16 +116,16 @@ namespace RubberMonitor.UserControls
         /// </summary>
         public string WeighingValue
         {
-            get { return (string)GetValue(xWeighingValue); }
-            set { SetValue(xWeighingValue, value); }
+            get { return (string)GetValue(WeighingValueProperty); }
+            set { SetValue(WeighingValueProperty, value); }
         }
         /// <summary>
         /// 胶料条码
         /// </summary>
         public string RubberBarcode
         {
-            get { return (string)GetValue(xRubberBarcode); }
-            set { SetValue(xRubberBarcode, value); }
+            get { return (string)GetValue(RubberBarcodeProperty); }
+            set { SetValue(RubberBarcodeProperty, value); }
         }
         /// <summary>
         /// 称激光光电
@@ -266,8 +266,8 @@ namespace RubberMonitor.UserControls
         /// </summary>
         public int RubberSection
         {
-            get { return (int)GetValue(xRubberSection); }
-            set { SetValue(xRubberSection, value); }
+            get { return (int)GetValue(RubberSectionProperty); }
+            set { SetValue(RubberSectionProperty, value); }
         }
         /// <summary>
         /// 传送带是否存在
