@@ -37,13 +37,13 @@ namespace RubberMonitor.UserControls
         /// Backing store read and written by the ScalePS wrapper. The property registered as
         /// "ScalePS" only receives values and forwards them here.
         /// </summary>
-        public static readonly DependencyProperty GradeProperty1 =
-            DependencyProperty.RegisterAttached("Grade1", typeof(bool), typeof(ucRubberScale),
+        public static readonly DependencyProperty ScalePSStateProperty =
+            DependencyProperty.RegisterAttached("ScalePSState", typeof(bool), typeof(ucRubberScale),
              new UIPropertyMetadata(false));
         /// <summary>
         /// Bindings set this property directly and bypass the CLR wrapper. The callback forwards
         /// the new value to the ScalePS setter, the only place the images are swapped. The setter
-        /// writes Grade1, not this property, so forwarding does not re-enter the callback.
+        /// writes ScalePSState, not this property, so forwarding does not re-enter the callback.
         /// </summary>
         public static readonly DependencyProperty ScalePSProperty = DependencyProperty.Register("ScalePS",
             typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
@@ -51,11 +51,11 @@ namespace RubberMonitor.UserControls
                 ucRubberScale m = (ucRubberScale)p; m.ScalePS = (bool)args.NewValue;
             }));
 
-        public static readonly DependencyProperty GradeProperty2 =
-                DependencyProperty.RegisterAttached("Grade2", typeof(bool), typeof(ucRubberScale),
+        public static readonly DependencyProperty ConveyorPSStateProperty =
+                DependencyProperty.RegisterAttached("ConveyorPSState", typeof(bool), typeof(ucRubberScale),
                  new UIPropertyMetadata(false));
         /// <summary>
-        /// Same forwarding pattern as ScalePS; the setter stores into Grade2.
+        /// Same forwarding pattern as ScalePS; the setter stores into ConveyorPSState.
         /// </summary>
         public static readonly DependencyProperty ConveyorPSProperty = DependencyProperty.Register("ConveyorPS",
             typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
@@ -63,8 +63,8 @@ namespace RubberMonitor.UserControls
                 ucRubberScale m = (ucRubberScale)p; m.ConveyorPS = (bool)args.NewValue;
             }));
 
-        public static readonly DependencyProperty GradePropertyGumToRubber =
-              DependencyProperty.RegisterAttached("GradeGumGumToRubber", typeof(bool), typeof(ucRubberScale),
+        public static readonly DependencyProperty GumArrowToRubberStateProperty =
+              DependencyProperty.RegisterAttached("GumArrowToRubberState", typeof(bool), typeof(ucRubberScale),
                new UIPropertyMetadata(false));
         /// <summary>
         /// Same forwarding pattern; without the callback, bound changes would never reach the arrow
@@ -76,8 +76,8 @@ namespace RubberMonitor.UserControls
                ucRubberScale m = (ucRubberScale)p; m.GumArrowToRubber = (bool)args.NewValue;
            }));
 
-        public static readonly DependencyProperty GradePropertyGumToConveyor =
-             DependencyProperty.RegisterAttached("GradeGumGumToConveyor", typeof(bool), typeof(ucRubberScale),
+        public static readonly DependencyProperty GumArrowToConveyorStateProperty =
+             DependencyProperty.RegisterAttached("GumArrowToConveyorState", typeof(bool), typeof(ucRubberScale),
               new UIPropertyMetadata(false));
         public static readonly DependencyProperty GumArrowToConveyorProperty = DependencyProperty.Register("GumArrowToConveyor",
           typeof(bool), typeof(ucRubberScale), new PropertyMetadata(false, (p, args) =>
@@ -86,8 +86,8 @@ namespace RubberMonitor.UserControls
               m.GumArrowToConveyor = (bool)args.NewValue;
           }));
 
-        public static readonly DependencyProperty GradePropertyGumToMixer =
-             DependencyProperty.RegisterAttached("GradeGumToMixer", typeof(bool), typeof(ucRubberScale),
+        public static readonly DependencyProperty GumArrowToMixerStateProperty =
+             DependencyProperty.RegisterAttached("GumArrowToMixerState", typeof(bool), typeof(ucRubberScale),
               new UIPropertyMetadata(false));
 
         public static readonly DependencyProperty GumArrowToMixerProperty = DependencyProperty.Register("GumArrowToMixer",
@@ -134,10 +134,10 @@ namespace RubberMonitor.UserControls
         {
             // Returns the value from the last setter call. When code calls the setter directly,
             // the registered ScalePS property keeps its old value.
-            get { return (bool)GetValue(GradeProperty1); }
+            get { return (bool)GetValue(ScalePSStateProperty); }
             set
             {
-                SetValue(GradeProperty1, value);
+                SetValue(ScalePSStateProperty, value);
                 try
                 {
                     if (value)
@@ -161,10 +161,10 @@ namespace RubberMonitor.UserControls
         /// </summary>
         public bool ConveyorPS
         {
-            get { return (bool)GetValue(GradeProperty2); }
+            get { return (bool)GetValue(ConveyorPSStateProperty); }
             set
             {
-                SetValue(GradeProperty2, value);
+                SetValue(ConveyorPSStateProperty, value);
                 try
                 {
                     if (value)
@@ -188,10 +188,10 @@ namespace RubberMonitor.UserControls
         /// </summary>
         public bool GumArrowToRubber
         {
-            get { return (bool)GetValue(GradePropertyGumToRubber); }
+            get { return (bool)GetValue(GumArrowToRubberStateProperty); }
             set
             {
-                SetValue(GradePropertyGumToRubber, value);
+                SetValue(GumArrowToRubberStateProperty, value);
                 try
                 {
                     if (value)
@@ -214,10 +214,10 @@ namespace RubberMonitor.UserControls
         /// </summary>
         public bool GumArrowToConveyor
         {
-            get { return (bool)GetValue(GradePropertyGumToConveyor); }
+            get { return (bool)GetValue(GumArrowToConveyorStateProperty); }
             set
             {
-                SetValue(GradePropertyGumToConveyor, value);
+                SetValue(GumArrowToConveyorStateProperty, value);
                 try
                 {
                     if (value)
@@ -241,10 +241,10 @@ namespace RubberMonitor.UserControls
         /// </summary>
         public bool GumArrowToMixer
         {
-            get { return (bool)GetValue(GradePropertyGumToMixer); }
+            get { return (bool)GetValue(GumArrowToMixerStateProperty); }
             set
             {
-                SetValue(GradePropertyGumToMixer, value);
+                SetValue(GumArrowToMixerStateProperty, value);
                 try
                 {
                     if (value)
