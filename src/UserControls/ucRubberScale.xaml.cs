@@ -152,8 +152,7 @@ namespace RubberMonitor.UserControls
                         imgRubberLaser.Source = imgRubberLasers.Source = LaserOffImageSource;
                     }
                 }
-                catch (Exception ex) { };
-                return;
+                catch (Exception) { }
             }
         }
         /// <summary>
@@ -179,8 +178,7 @@ namespace RubberMonitor.UserControls
                         imgDeliverRubberLaser.Source = LaserOffImageSource;
                     }
                 }
-                catch (Exception ex) { };
-                return;
+                catch (Exception) { }
             }
         }
         /// <summary>
@@ -205,8 +203,7 @@ namespace RubberMonitor.UserControls
                         imgGumToRubber.Source = imgGumToRubbers.Source = ArrowOffImageSource;
                     }
                 }
-                catch (Exception ex) { };
-                return;
+                catch (Exception) { }
             }
         }
         /// <summary>
@@ -232,8 +229,7 @@ namespace RubberMonitor.UserControls
                         imgGumToConveyor.Source = ArrowOffImageSource;
                     }
                 }
-                catch (Exception ex) { };
-                return;
+                catch (Exception) { }
             }
         }
         /// <summary>
@@ -257,8 +253,7 @@ namespace RubberMonitor.UserControls
                         imgGumToMixer.Source = imgGumToMixers.Source = ArrowOffImageSource;
                     }
                 }
-                catch (Exception ex) { };
-                return;
+                catch (Exception) { }
             }
         }
         /// <summary>
@@ -294,7 +289,7 @@ namespace RubberMonitor.UserControls
                     this.imgGumToRubbers.Visibility = System.Windows.Visibility.Visible;
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception) { }
         }
 
     }
